@@ -67,6 +67,7 @@ public class GamePlay : MonoBehaviour {
 	public void LevelStart()
 	{
 		EnemyActivate = true;
+		enemyScript.scriptActivate = true;
 		Pops.InstructionPanel.SetActive(false);
 		BeforeViewCamera.SetActive(false);
 		MainCamC.SetActive(true);
