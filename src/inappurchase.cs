@@ -49,6 +49,12 @@ public class inappurchase : MonoBehaviour
         Player[textureNo].GetComponent<Animator>().SetTrigger("Trigger");
     }
 
+    void OnDestroy()
+    {
+        // The event is static: a shop left subscribed would get every later reward too.
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;
+    }
+
     // Update is called once per frame
     void Update()
     {
