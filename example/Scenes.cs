@@ -74,7 +74,8 @@ public static class Scenes
 		inappurchase shop = Obj("Shop").AddComponent<inappurchase>();
 		shop.buyy = Btn("openbuyy", null, shop.openbuyy);
 		shop.playbtn = Btn("play", null, shop.play);
-		shop.otherThings = new[] { Btn("bcktextures", null, shop.bcktextures), Btn("nexttextures", null, shop.nexttextures) };
+		// The arrows first, as inappurchase.Update expects; the other entries hide only with the video offer.
+		shop.otherThings = new[] { Btn("bcktextures", null, shop.bcktextures), Btn("nexttextures", null, shop.nexttextures), Btn("getCoins", null, shop.getCoins) };
 		shop.Player = new GameObject[Characters.Length];
 		for (int i = 0; i < Characters.Length; i++)
 		{
@@ -89,7 +90,6 @@ public static class Scenes
 		shop.from = Obj("From").transform;
 		shop.to = Obj("To").transform;
 		shop.watchVideoPanel = Obj("WatchVideoPanel");
-		Btn("getCoins", null, shop.getCoins);
 		Btn("watchVideo", shop.watchVideoPanel, shop.watchVideo);
 		Btn("NowatchVideo", shop.watchVideoPanel, shop.NowatchVideo);
 		Btn("ifVideoNotWatched", shop.watchVideoPanel, shop.ifVideoNotWatched);
