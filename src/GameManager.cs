@@ -167,6 +167,7 @@ public class GameManager : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		MoveButton.SetActive(true);
 		EffectParent.SetActive(false);
+		MainEffect.SetActive(false);
 	}
 	
 	public void AttackSecond()

@@ -16,8 +16,11 @@ public class MainMenu : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The static flag outlives scene loads, so it is reset to on each time the menu starts.
-        sound = true;
+        // The static flag outlives scene loads, so each time the menu starts it follows the volume,
+        // which outlives them too, and the icons follow the flag.
+        sound = AudioListener.volume > 0;
+        soundOn.SetActive(sound);
+        soundOff.SetActive(!sound);
         Time.timeScale = 1;
 
     }
